@@ -14,7 +14,6 @@ using System.IO.Compression;
 using System.Runtime.ExceptionServices;
 using System.Web.Script.Serialization;
 using System.Windows.Forms;
-using Corel.Interop.VGCore;
 
 namespace DorleNia {
     // Standalone dialog: set the bleed once for the whole selection and pick the cut color.

@@ -70,7 +70,7 @@ namespace DorleNia
         /// Late-bound COM application object set by Connect; it stays null on instances built any
         /// other way, and every reading or writing method depends on it.
         /// </summary>
-        public object App;
+        public dynamic App;
         public int Version;
 
         // Last Corel instance seen frontmost, so Connect keeps following it.

@@ -7,7 +7,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Corel.Interop.VGCore;
 
 namespace DorleNia {
     // The entry point the host calls with a command and the application

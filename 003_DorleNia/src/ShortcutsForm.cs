@@ -77,7 +77,7 @@ namespace DorleNia
             // The button's right edge lines up with the card's right edge, 12 px below the card.
             ok.SetBounds(card.Right - ButtonWidth, card.Bottom + 12, ButtonWidth, ButtonHeight);
 
-            var version = new Label { Text = "Versão " + Settings.Version, Left = Side, Top = ok.Top + 6, Width = 150, Height = 20, ForeColor = Theme.Muted };
+            var version = new Label { Text = "Versão " + MainForm.AppVersion, Left = Side, Top = ok.Top + 6, Width = 150, Height = 20, ForeColor = Theme.Muted };
 
             Controls.AddRange(new Control[] { card, version, ok });
             // With three rows, card.Right is 416 and ok.Bottom is 16 + 192 + 12 + 30 = 250. The

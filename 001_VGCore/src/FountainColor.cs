@@ -1,0 +1,10 @@
+/*
+ * One colour stop of a gradient.
+ */
+namespace VGCore
+{
+    public interface FountainColor
+    {
+        Color Color { get; }
+    }
+}

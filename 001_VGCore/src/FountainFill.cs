@@ -1,0 +1,10 @@
+/*
+ * A gradient fill, reached for its colour stops.
+ */
+namespace VGCore
+{
+    public interface FountainFill
+    {
+        FountainColors Colors { get; }
+    }
+}

@@ -1,0 +1,9 @@
+/*
+ * The FrameWork object as its callers name it. No member of it is called from this product.
+ */
+namespace VGCore
+{
+    public interface FrameWork
+    {
+    }
+}

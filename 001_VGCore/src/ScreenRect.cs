@@ -1,0 +1,9 @@
+/*
+ * The ScreenRect object as its callers name it. No member of it is called from this product.
+ */
+namespace VGCore
+{
+    public interface ScreenRect
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/*
+ * The Style object as its callers name it. No member of it is called from this product.
+ */
+namespace VGCore
+{
+    public interface Style
+    {
+    }
+}
