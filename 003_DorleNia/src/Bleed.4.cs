@@ -1,5 +1,5 @@
 /*
- * Builds an inward contour around a CorelDRAW shape, separates it into standalone shapes and
+ * Builds an outward contour around a CorelDRAW shape, separates it into standalone shapes and
  * returns whichever one is not the original. It also turns a shape's outline into a cut line, and
  * Report holds a processed count and problem messages.
  */
@@ -16,7 +16,7 @@ namespace DorleNia
         private static object Contour(dynamic shape, double distance)
         {
             Effect efx = ((IVGShape)((Shape)shape)).CreateContour(
-                cdrContourDirection.cdrContourInside, distance, 1,
+                cdrContourDirection.cdrContourOutside, distance, 1,
                 cdrFountainFillBlendType.cdrDirectFountainFillBlend, null, null, null, 0, 0,
                 cdrContourEndCapType.cdrContourSquareCap,
                 cdrContourCornerType.cdrContourCornerBevel, MiterLimit
