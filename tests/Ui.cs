@@ -43,6 +43,7 @@ namespace DorleNia.Tests
 
         public static void Click(Control root, string text) { Find<Button>(root, text).PerformClick(); }
 
+
         public static void WaitFor(Func<bool> done, int seconds = 60)
         {
             var clock = Stopwatch.StartNew();
