@@ -257,20 +257,20 @@ namespace CorelDRAW
             doc.Selection.AddRange(items);
         }
 
-        // One group of these shapes, on top of the layer of the first.
+        // One group of these shapes, where the topmost of them stood on the layer of the first.
         public Shape Group()
         {
             Shape first = items[0];
             List<Shape> layer = first.Layer.Items;
             var group = new Shape(first.Doc, VGCore.cdrShapeType.cdrGroupShape, null) { Owner = layer };
             group.Outline.Width = 0;
+            layer.Insert(items.Select(s => layer.IndexOf(s)).Max() + 1, group);
             foreach (Shape shape in items)
             {
                 shape.Owner.Remove(shape);
                 shape.Owner = group.Children;
                 group.Children.Add(shape);
             }
-            layer.Add(group);
             return group;
         }
 
