@@ -132,5 +132,13 @@ namespace DorleNia.Tests
             foreach (var s in shapes) range.Add(s);
             return range;
         }
+
+        public static void SelectAll(this CorelDRAW.Application app)
+        {
+            CorelDRAW.Shapes shapes = app.ActiveDocument.ActiveLayer.Shapes;
+            CorelDRAW.ShapeRange range = app.CreateShapeRange();
+            for (int i = 1; i <= shapes.Count; i++) range.Add(shapes[i]);
+            range.CreateSelection();
+        }
     }
 }
