@@ -10,17 +10,16 @@ namespace DorleNia.Tests
         [Fact]
         public void ListsTheThreeShortcutsAndTheVersionAndFecharCloses()
         {
+            string[] keys = null;
+            string labels = null;
+            DialogResult result;
             using (var form = new ShortcutsForm(IntPtr.Zero))
-            {
-                form.Show();
-                Assert.Equal(new[] { "Ctrl+Alt+C", "Ctrl+Alt+B", "Ctrl+Alt+T" }, Ui.All<TextBox>(form).Select(t => t.Text).ToArray());
-                Assert.Contains("Cartelas\nSangria\nTrocar Cores", Ui.Labels(form));
-                Assert.Contains("Versão 0.9.72", Ui.Labels(form));
-                Button close = Ui.Find<Button>(form, "Fechar");
-                Assert.Same(close, form.CancelButton);
-                Assert.Same(close, form.AcceptButton);
-                Assert.Equal(DialogResult.Cancel, close.DialogResult);
-            }
+            using (Ui.Answer(f => { keys = Ui.All<TextBox>(f).Select(t => t.Text).ToArray(); labels = Ui.Labels(f); Ui.Click(f, "Fechar"); }))
+                result = form.ShowDialog();
+            Assert.Equal(DialogResult.Cancel, result);
+            Assert.Equal(new[] { "Ctrl+Alt+C", "Ctrl+Alt+B", "Ctrl+Alt+T" }, keys);
+            Assert.Contains("Cartelas\nSangria\nTrocar Cores", labels);
+            Assert.Contains("Versão 0.9.72", labels);
         }
 
         [Fact]
