@@ -49,15 +49,6 @@ namespace CorelDRAW
             return copy;
         }
 
-        internal IEnumerable<double[]> AllPoints()
-        {
-            for (int i = 0; i < Nodes.Count; i++)
-            {
-                if (Controls[i] != null) foreach (double[] c in Controls[i]) yield return c;
-                yield return Nodes[i];
-            }
-        }
-
         // The path as points, each Bezier segment cut into 16 lines.
         internal List<double[]> Flatten()
         {
