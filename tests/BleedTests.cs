@@ -7,32 +7,13 @@ namespace DorleNia.Tests
     // The bleed on the CorelDRAW stand-in: Bleed.Apply, and the --sangria window over it.
     public class BleedTests
     {
-        private static CorelDRAW.Application Drawing(out CorelDRAW.Layer layer)
-        {
-            var app = new CorelDRAW.Application();
-            layer = app.CreateDocument().ActiveLayer;
-            return app;
-        }
-
-        private static CorelDRAW.Color Cmyk(CorelDRAW.Application app, int c, int m, int y, int k)
-        {
-            CorelDRAW.Color color = app.CreateColor();
-            color.CMYKAssign(c, m, y, k);
-            return color;
-        }
-
-        private static void Select(CorelDRAW.Application app, params CorelDRAW.Shape[] shapes)
-        {
-            app.CreateShapeRange().With(shapes).CreateSelection();
-        }
-
         [Fact]
         public void FilledShapesGetAGrownCopyWithTheFillAndTheOriginalBecomesTheCutLine()
         {
             CorelDRAW.Layer layer;
-            var app = Drawing(out layer);
+            var app = Drawings.New(VGCore.cdrUnit.cdrMillimeter, out layer);
             CorelDRAW.Shape rect = layer.CreateRectangle(0, 40, 60, 0);
-            rect.Fill.ApplyUniformFill(Cmyk(app, 0, 100, 100, 0));
+            rect.Fill.ApplyUniformFill(app.Cmyk(0, 100, 100, 0));
             rect.Outline.Width = 0;
             var curve = new CorelDRAW.Curve();
             CorelDRAW.SubPath path = curve.CreateSubPath(100, 0);
@@ -40,11 +21,11 @@ namespace DorleNia.Tests
             path.AppendCurveSegment2(150, 20, 130, 40, 100, 30);
             path.Closed = true;
             CorelDRAW.Shape shape = layer.CreateCurve(curve);
-            shape.Fill.ApplyUniformFill(Cmyk(app, 100, 0, 0, 0));
+            shape.Fill.ApplyUniformFill(app.Cmyk(100, 0, 0, 0));
             CorelDRAW.Shape empty = layer.CreateRectangle(200, 40, 260, 0);
             CorelDRAW.Shape inGroup = layer.CreateRectangle(300, 40, 320, 0);
             CorelDRAW.Shape group = app.CreateShapeRange().With(inGroup, layer.CreateRectangle(330, 40, 350, 0)).Group();
-            Select(app, rect, shape, empty, group);
+            app.Select(rect, shape, empty, group);
             var seen = new System.Collections.Generic.List<string>();
 
             Bleed.Report report = Bleed.Apply(app, 2.5, (object)Bleed.DefaultCutColor(app), (done, total) => seen.Add(done + "/" + total));
@@ -73,12 +54,12 @@ namespace DorleNia.Tests
         public void APowerClipGrowsItsContainerAndKeepsItsContentsInPlace()
         {
             CorelDRAW.Layer layer;
-            var app = Drawing(out layer);
+            var app = Drawings.New(VGCore.cdrUnit.cdrMillimeter, out layer);
             CorelDRAW.Shape frame = layer.CreateRectangle(0, 50, 80, 0);
             CorelDRAW.Shape photo = layer.CreateRectangle(-10, 60, 90, -10);
-            photo.Fill.ApplyUniformFill(Cmyk(app, 0, 0, 100, 0));
+            photo.Fill.ApplyUniformFill(app.Cmyk(0, 0, 100, 0));
             photo.AddToPowerClip(frame);
-            Select(app, frame);
+            app.Select(frame);
 
             Bleed.Report report = Bleed.Apply(app, 3, (object)Bleed.DefaultCutColor(app), (done, total) => { });
 
@@ -101,9 +82,9 @@ namespace DorleNia.Tests
         public void TheSangriaWindowTakesACommaRefusesZeroAndTellsOfAnEmptySelection()
         {
             CorelDRAW.Layer layer;
-            var app = Drawing(out layer);
+            var app = Drawings.New(VGCore.cdrUnit.cdrMillimeter, out layer);
             CorelDRAW.Shape rect = layer.CreateRectangle(0, 40, 60, 0);
-            rect.Fill.ApplyUniformFill(Cmyk(app, 0, 0, 0, 100));
+            rect.Fill.ApplyUniformFill(app.Cmyk(0, 0, 0, 100));
             using (var form = new BleedForm(app))
             {
                 form.Show();
@@ -119,7 +100,7 @@ namespace DorleNia.Tests
                 Ui.Click(form, "Aplicar");
                 Assert.Equal("Selecione pelo menos um objeto.", message.Text);
 
-                app.CreateShapeRange().With(rect).CreateSelection();
+                app.Select(rect);
                 string summary = null;
                 using (Ui.Answer(f => { summary = f.Text; f.Close(); }))
                     Ui.Click(form, "Aplicar");

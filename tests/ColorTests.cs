@@ -7,20 +7,13 @@ namespace DorleNia.Tests
     // The colour swap on the CorelDRAW stand-in: ColorSwap, and the --cores window over it.
     public class ColorTests
     {
-        private static CorelDRAW.Color Cmyk(CorelDRAW.Application app, int c, int m, int y, int k)
-        {
-            CorelDRAW.Color color = app.CreateColor();
-            color.CMYKAssign(c, m, y, k);
-            return color;
-        }
-
         // A red square, a red-to-blue ellipse, a red square in a group with no outline, a red photo
         // inside an unfilled PowerClip frame; all selected.
         private static CorelDRAW.Application Drawing()
         {
-            var app = new CorelDRAW.Application();
-            CorelDRAW.Layer layer = app.CreateDocument().ActiveLayer;
-            CorelDRAW.Color red = Cmyk(app, 0, 100, 100, 0), blue = app.CreateColor();
+            CorelDRAW.Layer layer;
+            var app = Drawings.New(VGCore.cdrUnit.cdrMillimeter, out layer);
+            CorelDRAW.Color red = app.Cmyk(0, 100, 100, 0), blue = app.CreateColor();
             blue.RGBAssign(0, 0, 255);
             CorelDRAW.Shape square = layer.CreateRectangle(0, 10, 10, 0);
             square.Fill.ApplyUniformFill(red);
@@ -34,7 +27,7 @@ namespace DorleNia.Tests
             CorelDRAW.Shape photo = layer.CreateRectangle(58, 12, 72, -2);
             photo.Fill.ApplyUniformFill(red);
             photo.AddToPowerClip(frame);
-            app.CreateShapeRange().With(square, ellipse, group, frame).CreateSelection();
+            app.Select(square, ellipse, group, frame);
             return app;
         }
 
@@ -60,7 +53,7 @@ namespace DorleNia.Tests
             Assert.Equal(VGCore.cdrShapeType.cdrEllipseShape, app.ActiveSelectionRange[1].Type);
 
             app.SelectAll();
-            ColorSwap.Result result = ColorSwap.Replace(app, new[] { red, noFill }, Cmyk(app, 100, 0, 100, 0));
+            ColorSwap.Result result = ColorSwap.Replace(app, new[] { red, noFill }, app.Cmyk(100, 0, 100, 0));
             Assert.Equal(4, result.Objects);
             Assert.Equal(0, result.Failed);
             ColorSwap.Scan after = ColorSwap.Read(app, app.ActiveSelectionRange, n => true);

@@ -10,32 +10,16 @@ namespace DorleNia.Tests
     // CorelDRAW stand-in handed in as Corel.App.
     public class CorelTests
     {
-        private static CorelDRAW.Application Drawing(VGCore.cdrUnit unit, out CorelDRAW.Layer layer)
-        {
-            var app = new CorelDRAW.Application();
-            CorelDRAW.Document doc = app.CreateDocument();
-            doc.Unit = unit;
-            layer = doc.ActiveLayer;
-            return app;
-        }
-
-        private static void Select(CorelDRAW.Application app, params CorelDRAW.Shape[] shapes)
-        {
-            CorelDRAW.ShapeRange range = app.CreateShapeRange();
-            foreach (var s in shapes) range.Add(s);
-            range.CreateSelection();
-        }
-
         [Fact]
         public void ReadSelectionGivesSizesCentresAndRingsInMillimetres()
         {
             CorelDRAW.Layer layer;
-            var app = Drawing(VGCore.cdrUnit.cdrInch, out layer);
+            var app = Drawings.New(VGCore.cdrUnit.cdrInch, out layer);
             CorelDRAW.Shape rect = layer.CreateRectangle(1, 3, 3, 2);                 // 2 × 1 in
             CorelDRAW.Shape ring = layer.CreateEllipse(4, 2, 6, 0);                  // a circle of 2 in
             CorelDRAW.Shape hole = layer.CreateRectangle(4.5, 1.5, 5.5, 0.5);
             CorelDRAW.Shape group = app.CreateShapeRange().With(ring, hole).Group();
-            Select(app, rect, group);
+            app.Select(rect, group);
 
             List<Part> parts = new Corel { App = app }.ReadSelection();
 
@@ -58,13 +42,13 @@ namespace DorleNia.Tests
         public void ApplyLaysTheNestedSheetsBelowTheSelectionWithFrameGroupAndCutLines()
         {
             CorelDRAW.Layer layer;
-            var app = Drawing(VGCore.cdrUnit.cdrMillimeter, out layer);
+            var app = Drawings.New(VGCore.cdrUnit.cdrMillimeter, out layer);
             CorelDRAW.Shape print = layer.CreateRectangle(0, 40, 60, 0);
             CorelDRAW.Shape cut = layer.CreateRectangle(-1, 41, 61, -1);
             cut.Outline.Color.CopyAssign(Bleed.DefaultCutColor(app));
             CorelDRAW.Shape piece = app.CreateShapeRange().With(print, cut).Group();
             CorelDRAW.Shape plain = layer.CreateEllipse(100, 30, 130, 0);
-            Select(app, piece, plain);
+            app.Select(piece, plain);
             var corel = new Corel { App = app };
             List<Part> parts = corel.ReadSelection();
             parts[0].Qty = 3;
@@ -105,13 +89,13 @@ namespace DorleNia.Tests
         public void ExportPngDrawsTheSelection()
         {
             CorelDRAW.Layer layer;
-            var app = Drawing(VGCore.cdrUnit.cdrMillimeter, out layer);
+            var app = Drawings.New(VGCore.cdrUnit.cdrMillimeter, out layer);
             CorelDRAW.Shape red = layer.CreateRectangle(0, 50, 100, 0);
             CorelDRAW.Color color = app.CreateColor();
             color.RGBAssign(255, 0, 0);
             red.Fill.ApplyUniformFill(color);
             layer.CreateRectangle(500, 50, 600, 0);                                  // not selected: outside the picture
-            Select(app, red);
+            app.Select(red);
             string path = Path.Combine(Path.GetTempPath(), "dorlenia-test.png");
 
             new Corel { App = app }.ExportPng(path, 400);
@@ -122,23 +106,6 @@ namespace DorleNia.Tests
                 Assert.Equal(200, png.Height);
                 Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), png.GetPixel(200, 100).ToArgb());
             }
-        }
-    }
-
-    internal static class RangeExtensions
-    {
-        public static CorelDRAW.ShapeRange With(this CorelDRAW.ShapeRange range, params CorelDRAW.Shape[] shapes)
-        {
-            foreach (var s in shapes) range.Add(s);
-            return range;
-        }
-
-        public static void SelectAll(this CorelDRAW.Application app)
-        {
-            CorelDRAW.Shapes shapes = app.ActiveDocument.ActiveLayer.Shapes;
-            CorelDRAW.ShapeRange range = app.CreateShapeRange();
-            for (int i = 1; i <= shapes.Count; i++) range.Add(shapes[i]);
-            range.CreateSelection();
         }
     }
 }
