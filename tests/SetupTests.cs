@@ -33,10 +33,11 @@ namespace DorleNia.Tests
 
             Assert.StartsWith("ELVILIX App versão 0.9.72 instalado com sucesso!", installed);
             Assert.Contains("Botões do CorelDRAW não alterados.", installed);
-            Assert.Equal(new[] { "Desinstalar.exe", "DorleNia.exe", "DorleNia.ico", "Interop.VGCore.dll", "LICENCAS.txt", "nest-engine.exe" },
+            Assert.Equal(new[] { "Desinstalar.exe", "DorleNia.exe", "DorleNia.exe.config", "DorleNia.ico", "Interop.VGCore.dll", "LICENCAS.txt", "nest-engine.exe" },
                 Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n, System.StringComparer.Ordinal).ToArray());
             Assert.Equal(File.ReadAllBytes(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "DorleNia.exe")),
                 File.ReadAllBytes(Path.Combine(folder, "DorleNia.exe")));
+            Assert.Contains("key=\"LicenseServer\"", File.ReadAllText(Path.Combine(folder, "DorleNia.exe.config")));
             Assert.Contains(folder, File.ReadAllText(Path.Combine(keys, "dorlenia", "values.xml")));
             Assert.Contains("--desinstalar", File.ReadAllText(Path.Combine(keys, "microsoft", "windows", "currentversion", "uninstall", "dorlenia", "values.xml")));
 

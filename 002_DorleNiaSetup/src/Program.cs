@@ -64,7 +64,7 @@ namespace DorleNia.Setup
         private static readonly string[] Files =
         {
             "DorleNia.exe", "nest-engine.exe", "Interop.VGCore.dll",
-            "DorleNia.ico", "LICENCAS.txt"
+            "DorleNia.ico", "LICENCAS.txt", "DorleNia.exe.config"
         };
 
         // Addon embutido no setup
