@@ -63,11 +63,16 @@ namespace DorleNia.Tests
         }
 
         [Fact]
-        public void ACancelledReadStopsAndPutsOptimizationBack()
+        public void ACancelledReadAndAReplaceWithNoDocumentPutTheApplicationBack()
         {
             CorelDRAW.Application app = Drawing();
             Assert.Throws<System.OperationCanceledException>(() => ColorSwap.Read(app, app.ActiveSelectionRange, n => n < 2));
             Assert.False(app.Optimization);
+
+            app = new CorelDRAW.Application();
+            Assert.ThrowsAny<System.Exception>(() => ColorSwap.Replace(app, new ColorSwap.Entry[0], app.CreateColor()));
+            Assert.False(app.Optimization);
+            Assert.True(app.EventsEnabled);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -70,6 +71,21 @@ namespace DorleNia.Tests
                 Assert.NotEmpty(result.Unplaced);
                 Assert.Equal(130, result.Sheets.Sum(s => s.Placements.Count) + result.Unplaced.Count);
             }
+        }
+
+        [Fact]
+        public void ClosingTheWindowDuringARunLetsTheEngineEndWithoutIt()
+        {
+            MainForm form = Window(new Settings { SheetW = 300, SheetH = 200, TimeLimitOn = true, TimeLimit = 60 },
+                new List<Part> { Square(45, 90), Square(25, 40) });
+            Ui.Click(form, "Iniciar");
+            Ui.WaitFor(() => Preview(form).LiveInfo.StartsWith("Encaixe"));
+            var run = (EngineRun)typeof(MainForm).GetField("run", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            bool ended = false;
+            run.Exited += (code, errors) => ended = true;   // runs after the window's own handler
+            form.Close();
+            Assert.True(form.IsDisposed);
+            Ui.WaitFor(() => ended, 20);
         }
 
         [Fact]

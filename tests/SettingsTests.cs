@@ -63,5 +63,18 @@ namespace DorleNia.Tests
                 answers.Dispose();
             }
         }
+
+        [Fact]
+        public void APresetsFileThatCannotBeReadIsNotWrittenOver()
+        {
+            Ui.FreshSettings();
+            string path = System.IO.Path.Combine(Settings.Folder, "presets.json");
+            string kept = "{\"Chapa A\":{\"SheetW\":600},\"Chapa B\":{\"SheetW\":\"seiscentos\"}}";
+            System.IO.File.WriteAllText(path, kept);
+            Assert.Empty(Presets.Load());
+            Assert.ThrowsAny<System.Exception>(() => Presets.Save("Chapa C", new Settings()));
+            Assert.ThrowsAny<System.Exception>(() => Presets.Delete("Chapa A"));
+            Assert.Equal(kept, System.IO.File.ReadAllText(path));
+        }
     }
 }

@@ -344,8 +344,8 @@ namespace DorleNia.Setup
             {
                 // A missing event means the app is not running; the process check below still runs
                 // in that case.
-                EventWaitHandle exit = EventWaitHandle.OpenExisting("DorleNia.Exit");
-                exit.Set();
+                using (EventWaitHandle exit = EventWaitHandle.OpenExisting("DorleNia.Exit"))
+                    exit.Set();
             }
             catch (WaitHandleCannotBeOpenedException)
             {

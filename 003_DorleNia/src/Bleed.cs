@@ -66,9 +66,9 @@ namespace DorleNia
                 shapes.Add(range[i]);
             }
 
+            doc.BeginCommandGroup("Sangria ELVILIX");
             app.Optimization = true;
             app.EventsEnabled = false;
-            doc.BeginCommandGroup("Sangria ELVILIX");
             try
             {
                 // With an empty selection the loop never runs, progress is never called and the

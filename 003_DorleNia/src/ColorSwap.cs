@@ -320,12 +320,13 @@ namespace DorleNia {
             Result result = new Result();
             var touched = new HashSet<int>();
             Document doc = app.ActiveDocument;
+            // Every write falls in one command group, and EndCommandGroup runs in finally so the
+            // group is closed even if the loop throws. The group opens before the two flags
+            // change, so a failure to open it leaves them as they were.
+            doc.BeginCommandGroup("Trocar Cores ELVILIX");
             // Afterward these two flags are set to fixed values, not to their earlier state.
             app.Optimization = true;
             app.EventsEnabled = false;
-            // Every write falls in one command group, and EndCommandGroup runs in finally so the
-            // group is closed even if the loop throws.
-            doc.BeginCommandGroup("Trocar Cores ELVILIX");
             try {
                 foreach (Entry entry in entries) {
                     // Uses without Apply, meaning no-fill and no-outline, are skipped.

@@ -379,9 +379,9 @@ namespace DorleNia
             int number = 0;
             // Screen updates and events are switched off, and all changes fall into one command
             // group, so the whole layout is undone in a single step.
+            doc.BeginCommandGroup("Nesting ELVILIX");
             app.Optimization = true;
             app.EventsEnabled = false;
-            doc.BeginCommandGroup("Nesting ELVILIX");
             try
             {
                 foreach (NestSheet sheet in result.Sheets)

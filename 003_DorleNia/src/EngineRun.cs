@@ -86,6 +86,7 @@ namespace DorleNia {
                 // handed over before the run is announced finished.
                 process.WaitForExit();
                 if (Exited != null) Exited(process.ExitCode, errors.ToString());
+                process.Dispose();
             };
             process.Start();
             process.BeginOutputReadLine();

@@ -825,9 +825,10 @@ namespace DorleNia {
             ShowClock();
             run = new EngineRun();
             // Both events post to the UI thread with BeginInvoke, so ShowProgress and Finished
-            // touch controls only there and in arrival order.
-            run.Progress += line => BeginInvoke(new Action(() => ShowProgress(line)));
-            run.Exited += (code, errors) => BeginInvoke(new Action(() => Finished(code, errors)));
+            // touch controls only there and in arrival order. After a real close the window is
+            // gone while the engine winds down, and its late events have nowhere to go.
+            run.Progress += line => { try { BeginInvoke(new Action(() => ShowProgress(line))); } catch (InvalidOperationException) { } };
+            run.Exited += (code, errors) => { try { BeginInvoke(new Action(() => Finished(code, errors))); } catch (InvalidOperationException) { } };
             status.Text = "Preparando…";
             try {
                 // The engine gets the sorted piece list, the order that sets the piece numbers.

@@ -19,7 +19,7 @@ namespace DorleNia
     {
         private static string FilePath { get { return Path.Combine(Settings.Folder, "presets.json"); } }
 
-        public static SortedDictionary<string, Settings> Load()
+        public static SortedDictionary<string, Settings> Load(bool forWrite = false)
         {
             // With this comparer, "Chapa A" and "chapa a" are the same key, so saving under either
             // name overwrites the other. Enumeration also comes out in alphabetical order.
@@ -30,17 +30,19 @@ namespace DorleNia
                 if (raw != null)
                 {
                     // Entries with a null value are dropped. A missing file or unreadable JSON
-                    // ends in the catch, so callers get an empty dictionary rather than an error.
+                    // ends in the catch, so callers get an empty dictionary rather than an error;
+                    // only Save and Delete, which write the whole file back, get the error for a
+                    // file that is there but can't be read, so they never write over it.
                     foreach (var p in raw.Where(p => p.Value != null)) all[p.Key] = p.Value;
                 }
             }
-            catch { }
+            catch when (!forWrite || !File.Exists(FilePath)) { }
             return all;
         }
 
         public static void Save(string name, Settings settings)
         {
-            var all = Load();
+            var all = Load(true);
             // What gets stored is the copy returned by ForPreset, not the Settings object passed
             // in.
             all[name] = settings.ForPreset();
@@ -49,7 +51,7 @@ namespace DorleNia
 
         public static bool Delete(string name)
         {
-            var all = Load();
+            var all = Load(true);
             if (!all.Remove(name)) return false;
             Write(all);
             return true;
