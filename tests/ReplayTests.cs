@@ -28,6 +28,16 @@ namespace DorleNia.Tests
 
         private static Preview Preview(Form form) { return Ui.All<Preview>(form).Single(); }
 
+        // A run that goes on until it is stopped: many pieces, several sheets, a minute's limit.
+        private static MainForm LongRun()
+        {
+            MainForm form = Window(new Settings { SheetW = 300, SheetH = 200, TimeLimitOn = true, TimeLimit = 60 },
+                new List<Part> { Square(45, 90), Square(25, 40) });
+            Ui.Click(form, "Iniciar");
+            Ui.WaitFor(() => Preview(form).LiveInfo.StartsWith("Encaixe"));
+            return form;
+        }
+
         private static void RunToEnd(MainForm form)
         {
             Ui.Click(form, "Iniciar");
@@ -56,12 +66,9 @@ namespace DorleNia.Tests
         [Fact]
         public void PararEndsALongRunAndKeepsWhatWasPlaced()
         {
-            var settings = new Settings { SheetW = 300, SheetH = 200, TimeLimitOn = true, TimeLimit = 60 };
-            using (MainForm form = Window(settings, new List<Part> { Square(45, 90), Square(25, 40) }))
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            using (MainForm form = LongRun())
             {
-                var clock = System.Diagnostics.Stopwatch.StartNew();
-                Ui.Click(form, "Iniciar");
-                Ui.WaitFor(() => Preview(form).LiveInfo.StartsWith("Encaixe"));
                 Ui.Click(form, "Parar");
                 Ui.WaitFor(() => Ui.Find<Button>(form, "Iniciar").Enabled);
                 Assert.True(clock.Elapsed.TotalSeconds < 20);
@@ -76,10 +83,7 @@ namespace DorleNia.Tests
         [Fact]
         public void ClosingTheWindowDuringARunLetsTheEngineEndWithoutIt()
         {
-            MainForm form = Window(new Settings { SheetW = 300, SheetH = 200, TimeLimitOn = true, TimeLimit = 60 },
-                new List<Part> { Square(45, 90), Square(25, 40) });
-            Ui.Click(form, "Iniciar");
-            Ui.WaitFor(() => Preview(form).LiveInfo.StartsWith("Encaixe"));
+            MainForm form = LongRun();
             var run = (EngineRun)typeof(MainForm).GetField("run", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
             bool ended = false;
             run.Exited += (code, errors) => ended = true;   // runs after the window's own handler

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -68,13 +69,13 @@ namespace DorleNia.Tests
         public void APresetsFileThatCannotBeReadIsNotWrittenOver()
         {
             Ui.FreshSettings();
-            string path = System.IO.Path.Combine(Settings.Folder, "presets.json");
+            string path = Path.Combine(Settings.Folder, "presets.json");
             string kept = "{\"Chapa A\":{\"SheetW\":600},\"Chapa B\":{\"SheetW\":\"seiscentos\"}}";
-            System.IO.File.WriteAllText(path, kept);
+            File.WriteAllText(path, kept);
             Assert.Empty(Presets.Load());
             Assert.ThrowsAny<System.Exception>(() => Presets.Save("Chapa C", new Settings()));
             Assert.ThrowsAny<System.Exception>(() => Presets.Delete("Chapa A"));
-            Assert.Equal(kept, System.IO.File.ReadAllText(path));
+            Assert.Equal(kept, File.ReadAllText(path));
         }
     }
 }

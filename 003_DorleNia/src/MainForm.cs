@@ -825,10 +825,9 @@ namespace DorleNia {
             ShowClock();
             run = new EngineRun();
             // Both events post to the UI thread with BeginInvoke, so ShowProgress and Finished
-            // touch controls only there and in arrival order. After a real close the window is
-            // gone while the engine winds down, and its late events have nowhere to go.
-            run.Progress += line => { try { BeginInvoke(new Action(() => ShowProgress(line))); } catch (InvalidOperationException) { } };
-            run.Exited += (code, errors) => { try { BeginInvoke(new Action(() => Finished(code, errors))); } catch (InvalidOperationException) { } };
+            // touch controls only there and in arrival order.
+            run.Progress += line => Post(() => ShowProgress(line));
+            run.Exited += (code, errors) => Post(() => Finished(code, errors));
             status.Text = "Preparando…";
             try {
                 // The engine gets the sorted piece list, the order that sets the piece numbers.
@@ -842,6 +841,12 @@ namespace DorleNia {
                 Fail(ex);
             }
             UpdateButtons();
+        }
+
+        // After a real close the window is gone while the engine winds down, and its late events
+        // have nowhere to go.
+        private void Post(Action action) {
+            try { BeginInvoke(action); } catch (InvalidOperationException) { }
         }
 
         // Header text above the preview: the running clock and remaining time while nesting, the
