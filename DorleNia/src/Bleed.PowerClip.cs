@@ -9,14 +9,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Diagnostics.Contracts;
-using System.Runtime.CompilerServices;
-using Microsoft.CSharp.RuntimeBinder;
-using System.Web.UI;
-using System.Text.RegularExpressions;
-using System.Security.Cryptography;
-using System.Windows;
-using System.Windows.Forms;
 using VGCore;
 
 namespace DorleNia
@@ -32,7 +24,7 @@ namespace DorleNia
             List<double[]> contentGeometry = new List<double[]>();
             // Shapes is indexed from 1, so shape i lands at list position i-1, which the later
             // position check relies on.
-            for (int i = (1); (i <= count); i++)
+            for (int i = 1; i <= count; i++)
             {
                 dynamic shape = powerClip.Shapes[i];
                 contentRefs.Add(shape);
@@ -77,7 +69,7 @@ namespace DorleNia
                 {
                     throw new InvalidOperationException("a curva de sangria não manteve a posição esperada.");
                 }
-                for (int i = 0; (i < count); i++)
+                for (int i = 0; i < count; i++)
                 {
                     // Compares current positions with those recorded before any change was made.
                     if (Math.Abs((double)contentRefs[i].LeftX - contentGeometry[i][0]) > tolerance

@@ -15,7 +15,7 @@ namespace DorleNia
         // do contorno
         private static object Contour(dynamic shape, double distance)
         {
-            Effect efx = ((IVGShape)((Shape)shape)).CreateContour(
+            Effect efx = ((Shape)shape).CreateContour(
                 cdrContourDirection.cdrContourOutside, distance, 1,
                 cdrFountainFillBlendType.cdrDirectFountainFillBlend, null, null, null, 0, 0,
                 cdrContourEndCapType.cdrContourSquareCap,
@@ -24,12 +24,12 @@ namespace DorleNia
 
             // Separate detaches the contour from its source, and a successful contour is expected
             // to yield exactly two shapes.
-            dynamic contour = ((IVGEffect)efx).Separate();
+            dynamic contour = efx.Separate();
 
             // se for maior que 1 objeto então o primeiro é original
             // agora acabei descobrindo que nem sempre o primeiro é o shape
             // original
-            if (contour.Count != 2)
+            if (contour.Count != ContoursExpected)
             {
                 throw new InvalidOperationException(
                     "o contorno não retornou os dois objetos esperados.");
@@ -41,7 +41,7 @@ namespace DorleNia
             dynamic o2 = contour[2];
 
             // devolve o que for diferente do o original
-            return ((int)o1.StaticID == (int)shape.StaticID ? o2 : o1);
+            return (int)o1.StaticID == (int)shape.StaticID ? o2 : o1;
         }
 
         // transforma o contorno do shape em linha de corte

@@ -2,8 +2,6 @@
  * Gives one shape a bleed: a contoured copy grown by the distance takes the fill, and the
  * original, left unfilled, becomes the cut line grouped with it.
  */
-using System;
-
 namespace DorleNia
 {
     static partial class Bleed
@@ -11,11 +9,11 @@ namespace DorleNia
         static string BleedShape(dynamic app, dynamic shape, double distance,
             double tolerance, double hairline, object cutColor)
         {
-            if ((int)shape.Type == 7) return "grupos não são aceitos; desagrupe ou use um PowerClip.";
+            if ((int)shape.Type == ShapeGroup) return "grupos não são aceitos; desagrupe ou use um PowerClip.";
             // Checked before the fill test, so a clip container goes to BleedPowerClip whatever
             // its own fill.
             if (shape.PowerClip != null) { BleedPowerClip(app, shape, distance, tolerance, hairline, cutColor); return null; }
-            if ((int)shape.Fill.Type == 0) return "objeto sem preenchimento não tem o que ampliar.";
+            if ((int)shape.Fill.Type == NoFill) return "objeto sem preenchimento não tem o que ampliar.";
 
             BleedPlain(app, shape, distance, hairline, cutColor);
             return null;
