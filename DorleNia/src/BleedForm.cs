@@ -6,13 +6,8 @@
  * any work starts. It reports progress in the message label and ends with a summary box.
  */
 using System;
-using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Globalization;
-using System.IO.Compression;
-using System.Runtime.ExceptionServices;
-using System.Web.Script.Serialization;
 using System.Windows.Forms;
 
 namespace DorleNia {
@@ -54,7 +49,7 @@ namespace DorleNia {
             apply = new ThemedButton("Aplicar") { Dock = DockStyle.None, Primary = true };
             close = new ThemedButton("Fechar") { Dock = DockStyle.None, DialogResult = DialogResult.Cancel };
 
-            Theme.Dark = DorleNia.Corel.DarkWindow(DorleNia.Corel.MainWindow());
+            Theme.Dark = Corel.DarkWindow(Corel.MainWindow());
             Text = "ELVILIX App - Sangria";
             // Width 400 + 2 * 12 = 424 leaves a 12 px margin on both sides of the card.
             ClientSize = new Size(CardWidth + 2 * 12, 214);
@@ -85,7 +80,7 @@ namespace DorleNia {
             apply.SetBounds(212, 170, ButtonWidth, ButtonHeight);
             close.SetBounds(316, 170, ButtonWidth, ButtonHeight);
             apply.BackColor = close.BackColor = Theme.Page;
-            var version = new Label { Text = "Versão 0.9.72", Left = 12, Top = 176, Width = 150, Height = 20, BackColor = Theme.Page, ForeColor = Theme.Muted };
+            var version = new Label { Text = "Versão " + MainForm.AppVersion, Left = 12, Top = 176, Width = 150, Height = 20, BackColor = Theme.Page, ForeColor = Theme.Muted };
             Controls.AddRange(new Control[] { card, version, apply, close });
             // Enter triggers Apply and Esc triggers Fechar until a successful run makes close the
             // default button.
@@ -142,7 +137,7 @@ namespace DorleNia {
                 });
                 string summary = r.Done == 1 ? "Sangria aplicada em 1 objeto" : "Sangria aplicada em " + r.Done + " objetos";
                 if (r.Problems.Count > 0)
-                    summary += "\n\nNão processados:\n" + string.Join("\n", r.Problems.ToArray());
+                    summary += "\n\nNão processados:\n" + string.Join("\n", r.Problems);
                 message.Text = "";
                 MessageBox.Show(this, summary, Text, MessageBoxButtons.OK,
                     r.Problems.Count > 0 ? MessageBoxIcon.Warning : MessageBoxIcon.Information);

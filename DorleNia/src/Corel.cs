@@ -175,7 +175,7 @@ namespace DorleNia
         {
             // The late-bound App object is converted to the typed VGCore interface through
             // dynamic, so the calls below are early bound.
-            VGCore.Application app = (VGCore.Application)(dynamic)App;
+            VGCore.Application app = (VGCore.Application)App;
             VGCore.Document doc = app.ActiveDocument;
             if (doc == null) throw new InvalidOperationException("Nenhum documento aberto no Corel.");
             // Millimetres per document unit: 25.4 when the document is in inches, 1 when it is in
@@ -276,7 +276,7 @@ namespace DorleNia
             // Each element carries its position in document units, so every x and y is scaled by
             // mm.
             Array elements = curve.GetCurveInfo();
-            var ring = (List<double[]>)null;
+            List<double[]> ring = null;
             var pending = new List<double[]>();
             // Control points are not added to the ring; they are only kept until the curve end
             // that uses them.
@@ -527,7 +527,7 @@ namespace DorleNia
         // Export the selection of the current document to PNG, no save dialog.
         public void ExportPng(string path, int width)
         {
-            VGCore.Document doc = ((dynamic)App).ActiveDocument;
+            VGCore.Document doc = App.ActiveDocument;
             // Only the current selection is exported, in RGB at 96 dpi with the given pixel width
             // and normal anti-aliasing. Finish is called on the returned filter without showing
             // any dialog.

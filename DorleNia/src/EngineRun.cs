@@ -16,8 +16,8 @@ namespace DorleNia {
     // One run of the nest-engine process: the progress it reports as it goes,
     // and a stop it can be told at any moment.
     public class EngineRun {
-        public event System.Action<Dictionary<string, object>> Progress;
-        public event System.Action<int, string> Exited;  // exit code, what it wrote to stderr
+        public event Action<Dictionary<string, object>> Progress;
+        public event Action<int, string> Exited;  // exit code, what it wrote to stderr
 
         private Process process;
         public string OutputPath { get; private set; }
@@ -65,7 +65,7 @@ namespace DorleNia {
                 RedirectStandardOutput = true,  // the progress lines
                 RedirectStandardError = true
             };
-            var errors = new System.Text.StringBuilder();
+            var errors = new StringBuilder();
             process.OutputDataReceived += (o, e) => {
                 // Blank lines are skipped, and nothing is parsed while Progress has no subscriber.
                 // This handler runs on the process's reader thread, not on the thread that called

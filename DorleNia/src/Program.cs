@@ -168,16 +168,16 @@ namespace DorleNia
             var parts = new List<Part>();
             foreach (Dictionary<string, object> p in (System.Collections.IEnumerable)input["parts"])
             {
-                var rings = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<object>((System.Collections.IEnumerable)p["rings"]), r => System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<object>((System.Collections.IEnumerable)r), c => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<object>((System.Collections.IEnumerable)c), Convert.ToDouble))))));
+                var rings = ((System.Collections.IEnumerable)p["rings"]).Cast<object>().Select(r => ((System.Collections.IEnumerable)r).Cast<object>().Select(c => ((System.Collections.IEnumerable)c).Cast<object>().Select(Convert.ToDouble).ToArray()).ToList()).ToList();
                 // All points of every ring feed the bounding box: x values from 10 to 60 give
                 // WidthMm 50, using index 0 as x and index 1 as y.
-                var all = System.Linq.Enumerable.ToList(System.Linq.Enumerable.SelectMany(rings, r => r));
+                var all = rings.SelectMany(r => r).ToList();
                 parts.Add(new Part
                 {
                     Name = "Peça " + (parts.Count + 1),
                     Qty = Convert.ToInt32(p["qty"]),
                     Rings = rings,
-                    ShapeStarts = p.ContainsKey("starts") ? System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<object>((System.Collections.IEnumerable)p["starts"]), Convert.ToInt32)) : new List<int>(),
+                    ShapeStarts = p.ContainsKey("starts") ? ((System.Collections.IEnumerable)p["starts"]).Cast<object>().Select(Convert.ToInt32).ToList() : new List<int>(),
                     WidthMm = all.Max(c => c[0]) - all.Min(c => c[0]),
                     HeightMm = all.Max(c => c[1]) - all.Min(c => c[1])
                 });
