@@ -339,9 +339,7 @@ namespace DorleNia {
 
             // Preset buttons dock right of the name box; spacer panels keep them apart
             savePreset.Width = deletePreset.Width = 72;
-            Button[] presetButtons = { savePreset, deletePreset };
-            DockStyle[] dock = { DockStyle.Right, DockStyle.Right };
-            for (int i = 0; i < presetButtons.Length; i++) presetButtons[i].Dock = dock[i];
+            savePreset.Dock = deletePreset.Dock = DockStyle.Right;
 
             Panel presetRow = new Panel { Dock = DockStyle.Top, Height = PresetRowHeight };
             // The name box fills whatever the right-docked spacers and buttons leave;
@@ -683,7 +681,7 @@ namespace DorleNia {
             List<Part> ordered = list.OrderByDescending(p => p.WidthMm * p.HeightMm).ToList();
             // The Part objects are renamed in place, so the numbers match the grid rows that
             // RefreshParts adds in the same order.
-            for (int i = 0; i < ordered.Count; i++) ordered[i].Name = String.Concat("Peça ", i + 1);
+            for (int i = 0; i < ordered.Count; i++) ordered[i].Name = "Peça " + (i + 1);
             return ordered;
         }
 
@@ -852,28 +850,26 @@ namespace DorleNia {
         // Header text above the preview: the running clock and remaining time while nesting, the
         // finish time once it's done, the sheet count, the piece total if there is any.
         private void ShowClock() {
-            // The local list shadows the field of the same name; the field is reached through
-            // this.parts below.
-            List<string> parts = new List<string>();
+            List<string> segments = new List<string>();
             if (run != null) {
-                parts.Add("Decorrido " + Clock(elapsed.Elapsed.TotalSeconds));
+                segments.Add("Decorrido " + Clock(elapsed.Elapsed.TotalSeconds));
                 if (limitSeconds > 0) {
                     double left = limitSeconds - elapsed.Elapsed.TotalSeconds;
                     // Rounded up, so 9.2 s left shows 00:10; once time runs out it shows the
                     // finishing text until Finished arrives.
-                    parts.Add(left > 0 ? "Restam " + Clock(Math.Ceiling(left)) : "Finalizando…");
+                    segments.Add(left > 0 ? "Restam " + Clock(Math.Ceiling(left)) : "Finalizando…");
                 }
             } else if (finishedIn.HasValue) {
-                parts.Add("Concluído em " + Clock(finishedIn.Value));
+                segments.Add("Concluído em " + Clock(finishedIn.Value));
             }
             // A negative count means the preview has no sheets to report, so the total piece
             // quantity is shown instead, singular when the total is exactly 1.
             int inUse = preview.SheetsInUse();
-            if (inUse >= 0) parts.Add("Cartelas " + inUse);
-            else if (this.parts.Count > 0) parts.Add(this.parts.Sum(p => p.Qty) + (this.parts.Sum(p => p.Qty) == 1 ? " peça selecionada" : " peças selecionadas"));
+            if (inUse >= 0) segments.Add("Cartelas " + inUse);
+            else if (parts.Count > 0) segments.Add(parts.Sum(p => p.Qty) + (parts.Sum(p => p.Qty) == 1 ? " peça selecionada" : " peças selecionadas"));
             // The status text, when present, always leads the header.
-            if (status.Text.Length > 0) parts.Insert(0, status.Text);
-            preview.Header = String.Join("   ·   ", parts);
+            if (status.Text.Length > 0) segments.Insert(0, status.Text);
+            preview.Header = String.Join("   ·   ", segments);
         }
 
         // Elapsed/remaining time as it's counted throughout the app: zero-padded "mm:ss".

@@ -286,18 +286,18 @@ namespace DorleNia
                 .DefaultIfEmpty(new double[2]).Max(c => c[0]))).ToList();
             // layout is the drawn frame height: the used height, or SheetH for an empty sheet.
             var layout = used.Select(u => u > 0 ? u : SheetH).ToList();
-            double TotalC = area.Sum() + (sheets.Count - 1) * SheetGap;
+            double totalWidth = area.Sum() + (sheets.Count - 1) * SheetGap;
             // The total width is every slot plus SheetGap between neighbours. In live mode the
             // view height is at least SheetH and follows the tallest used height; otherwise it is
             // the tallest frame.
             var height = Live == null ? layout.Max() : Math.Max(SheetH, used.Max());
-            double mm;
-            float node, div;
-            if (!Fit(TotalC, height, out mm, out node, out div)) return;
-            // v is the shared bottom edge in screen pixels. Every sheet stands on it, and sheet Y
+            double scale;
+            float left, top;
+            if (!Fit(totalWidth, height, out scale, out left, out top)) return;
+            // bottom is the shared bottom edge in screen pixels. Every sheet stands on it, and sheet Y
             // is flipped by subtracting from it. The header sits above the tallest frame.
-            float v = div + (float)(height * mm);
-            DrawHeader(g, node, v - (float)(layout.Max() * mm));
+            float bottom = top + (float)(height * scale);
+            DrawHeader(g, left, bottom - (float)(layout.Max() * scale));
             // Sheets are drawn left to right from the tallest used height to the shortest, and
             // ties keep their order because OrderByDescending is stable. The caption number i + 1
             // follows this order, not the sheet index s.
@@ -307,15 +307,15 @@ namespace DorleNia
                 for (int i = 0; i < draw.Count; i++)
                 {
                     int s = draw[i];
-                    float areaW = (float)(SheetW * mm);
+                    float areaW = (float)(SheetW * scale);
                     // The frame is SheetW wide. area[s] only sets where the next slot starts.
-                    float areaH = (float)(layout[s] * mm);
-                    DrawSheet(g, node, v - areaH, areaW, areaH);
+                    float areaH = (float)(layout[s] * scale);
+                    DrawSheet(g, left, bottom - areaH, areaW, areaH);
                     int idx = 0;
                     foreach (double[][] p in sheets[s])
                     {
-                        float left = node, bottom = v; var points = p.Select(c =>
-                            new PointF(left + (float)(c[0] * mm), bottom - (float)(c[1] * mm)))
+                        var points = p.Select(c =>
+                            new PointF(left + (float)(c[0] * scale), bottom - (float)(c[1] * scale)))
                             .ToArray();
                         // Only a finished result links a polygon to a part index. In live mode
                         // part is −1, so live parts are neither clickable nor highlighted. idx
@@ -331,18 +331,17 @@ namespace DorleNia
                     }
                     // Captions report the used height, or SheetH for an empty sheet. An empty
                     // sheet gets no number and no count.
-                    double w = used[s] > 0 ? used[s] : SheetH;
                     int count = sheets[s].Count;
                     string title = count == 0 ? "" : "Cartela " + (i + 1) + "\n";
                     string note = count == 0 ? ""
                         : "\n" + count + (count == 1 ? " peça" : " peças");
                     // Example: a first sheet holding 3 parts with used height 418 reads "Cartela
                     // 1", "1350mm × 418mm" and "3 peças" on three lines.
-                    Caption(g, font, title + string.Format(Culture, "{0:0}mm × {1:0}mm", SheetW, w) + note,
-                        node, v, areaW);
+                    Caption(g, font, title + string.Format(Culture, "{0:0}mm × {1:0}mm", SheetW, layout[s]) + note,
+                        left, bottom, areaW);
                     // The next slot starts after this sheet's area width plus the gap, scaled to
                     // pixels.
-                    node += (float)((area[s] + SheetGap) * mm);
+                    left += (float)((area[s] + SheetGap) * scale);
                 }
             }
         }
