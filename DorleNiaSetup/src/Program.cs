@@ -397,9 +397,6 @@ namespace DorleNia.Setup
             {
                 uninstall.SetValue("DisplayName", AppName);
                 uninstall.SetValue("DisplayVersion", AppVersion);
-                // The ping waits about two seconds so this process can exit and release
-                // Desinstalar.exe before rmdir deletes the folder; without the delay the folder
-                // would still be locked.
                 uninstall.SetValue("Publisher", "ELVILIX Graphics");
                 uninstall.SetValue("DisplayIcon", Path.Combine(InstallDir, "DorleNia.ico"));
                 uninstall.SetValue("InstallLocation", InstallDir);
@@ -552,6 +549,9 @@ namespace DorleNia.Setup
                 StringComparison.OrdinalIgnoreCase))
             {
                 // Desinstalar.exe esta dentro da pasta: apaga a pasta quando sair
+                // The ping waits about two seconds so this process can exit and release
+                // Desinstalar.exe before rmdir deletes the folder; without the delay the folder
+                // would still be locked.
                 Process.Start(new ProcessStartInfo("cmd.exe",
                     "/c ping -n 3 127.0.0.1 >nul & rmdir /s /q \"" + InstallDir + "\"")
                 {
