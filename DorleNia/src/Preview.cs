@@ -294,8 +294,8 @@ namespace DorleNia
             double scale;
             float left, top;
             if (!Fit(totalWidth, height, out scale, out left, out top)) return;
-            // bottom is the shared bottom edge in screen pixels. Every sheet stands on it, and sheet Y
-            // is flipped by subtracting from it. The header sits above the tallest frame.
+            // bottom is the shared bottom edge in screen pixels. Every sheet stands on it, and
+            // sheet Y is flipped by subtracting from it. The header sits above the tallest frame.
             float bottom = top + (float)(height * scale);
             DrawHeader(g, left, bottom - (float)(layout.Max() * scale));
             // Sheets are drawn left to right from the tallest used height to the shortest, and
